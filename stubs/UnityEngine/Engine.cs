@@ -12,6 +12,9 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
+        // As in Unity, a destroyed object counts as gone.
+        public static implicit operator bool(Object exists) { return exists != null && !exists.destroyed; }
+
         public static void Destroy(Object obj)
         {
             obj.destroyed = true;
