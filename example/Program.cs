@@ -133,9 +133,9 @@ public static class Game
                 Text text => text.text,
                 InputField input => "[" + input.text + "]",
                 GameObject keys => keys.GetComponent<CanvasGroup>().interactable ? "interactable" : "locked",
-                Button b => Label(b) + Sprite(b.image)
+                Button b => Label(b) + SpriteName(b.image)
                     + (b.interactable ? "" : " locked") + (b.gameObject.activeSelf ? "" : " hidden"),
-                Image image => (image.enabled ? "shown" : "hidden") + Sprite(image)
+                Image image => (image.enabled ? "shown" : "hidden") + SpriteName(image)
                     + buttons.Where(b => b.transform.position.Equals(image.transform.position))
                         .Select(b => " at " + b.gameObject.name).FirstOrDefault(),
                 _ => null,
@@ -156,7 +156,7 @@ public static class Game
         return label == "" ? "button" : "button \"" + label + "\"";
     }
 
-    static string Sprite(Image image)
+    static string SpriteName(Image image)
     {
         return image.sprite == null ? "" : " " + image.sprite.name;
     }

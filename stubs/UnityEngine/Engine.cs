@@ -112,7 +112,7 @@ namespace UnityEngine
         {
             float dx = target.x - current.x, dy = target.y - current.y, dz = target.z - current.z;
             float distance = MathF.Sqrt(dx * dx + dy * dy + dz * dz);
-            if (distance <= maxDistanceDelta || distance == 0)
+            if (distance <= maxDistanceDelta)
                 return target;
             float f = maxDistanceDelta / distance;
             return new Vector3(current.x + dx * f, current.y + dy * f, current.z + dz * f);
@@ -181,7 +181,7 @@ namespace UnityEngine
             new List<(MonoBehaviour, string, double)>();
         internal static string sceneToLoad;
         static long frames;
-        internal static float time => (float)(frames / 60.0);
+        internal static double time => frames / 60.0;
 
         static IEnumerable<MonoBehaviour> Behaviours(bool running)
         {
