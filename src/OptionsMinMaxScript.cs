@@ -32,8 +32,14 @@ public class OptionsMinMaxScript : MonoBehaviour {
     }
 	
     public void SaveChanges(){
-        RandomMin = (int.Parse(MinValue.text));
-        RandomMax = (int.Parse(MaxValue.text));
+        //Só guardar números inteiros
+        if (!int.TryParse(MinValue.text, out int min) || !int.TryParse(MaxValue.text, out int max))
+        {
+            return;
+        }
+
+        RandomMin = min;
+        RandomMax = max;
 
         if(RandomMin > RandomMax)
         {

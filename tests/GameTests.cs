@@ -219,6 +219,16 @@ public class GameTests
     }
 
     [Fact]
+    public void OptionsSaveNothingWhenAFieldIsNoWholeNumber()
+    {
+        Game.Start("Options");
+        Game.Play("MinValue=5");
+        Game.Play("MaxValue=x");
+        Assert.Equal("", Game.Play("SaveChanges"));
+        Assert.Equal((0, 0), (OptionsMinMaxScript.RandomMin, OptionsMinMaxScript.RandomMax));
+    }
+
+    [Fact]
     public void WithNoOptionsSavedTheSquaresTake1To99()
     {
         Game.Start("Menu");
