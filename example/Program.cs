@@ -95,9 +95,9 @@ public static class Game
             Engine.Frame();
             return "";
         }
-        if (words[0] == "wait" && words.Length == 2)
+        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds))
         {
-            Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+            Engine.Run(seconds);
             return "";
         }
         string[] typed = line.Split('=', 2);
