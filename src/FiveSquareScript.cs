@@ -85,7 +85,7 @@ public class FiveSquareScript : MonoBehaviour {
             SoundButton.image.sprite = NoSound;//Não som
         }
 
-        ScoreTextFill.GetComponentInChildren<Text>().text = ThreeSquareScript.rightSel + "";
+        ScoreTextFill.text = ThreeSquareScript.rightSel + "";
 
         
         Random1 = Random.Range(OptionsMinMaxScript.RandomMin, OptionsMinMaxScript.RandomMax);
@@ -94,23 +94,21 @@ public class FiveSquareScript : MonoBehaviour {
 
         if (RandomOperator == 0)
         {
-            PlusMinusText.GetComponent<Text>().text = "-";
+            PlusMinusText.text = "-";
         }
         else
         {
-            PlusMinusText.GetComponent<Text>().text = "+";
+            PlusMinusText.text = "+";
         }
 
-        num1Text.GetComponent<Text>().text = Random1 + "";
-        num2Text.GetComponent<Text>().text = NumInc + "";
+        num1Text.text = Random1 + "";
+        num2Text.text = NumInc + "";
 
         Button1Text.GetComponentInChildren<Text>().text = (Random1 - 2) + "";//-2
         Button2Text.GetComponentInChildren<Text>().text = (Random1 - 1) + "";//-1
         Button3Text.GetComponentInChildren<Text>().text = Random1 + "";//=
         Button4Text.GetComponentInChildren<Text>().text = (Random1 + 1) + "";//+1
         Button5Text.GetComponentInChildren<Text>().text = (Random1 + 2) + "";//+2
-
-        Character.GetComponent<Image>();
     }
 
 
@@ -325,7 +323,7 @@ public class FiveSquareScript : MonoBehaviour {
 
         numPlays++;
 
-        ScoreTextFill.GetComponentInChildren<Text>().text = ThreeSquareScript.rightSel + "";
+        ScoreTextFill.text = ThreeSquareScript.rightSel + "";
 
         InteractableOn();
 
@@ -359,15 +357,15 @@ public class FiveSquareScript : MonoBehaviour {
 
         if (RandomOperator == 0)
         {
-            PlusMinusText.GetComponent<Text>().text = "-";
+            PlusMinusText.text = "-";
         }
         else
         {
-            PlusMinusText.GetComponent<Text>().text = "+";
+            PlusMinusText.text = "+";
         }
 
-        num1Text.GetComponent<Text>().text = Random1 + "";
-        num2Text.GetComponent<Text>().text = NumInc + "";
+        num1Text.text = Random1 + "";
+        num2Text.text = NumInc + "";
 
         if (NumInc == 1)
         {

@@ -81,7 +81,7 @@ public class MultiChoiceScript : MonoBehaviour {
 
 
         RightWrongImg.enabled = false;
-        TextInput.GetComponent<Text>().text = "Esperamos que tenhas gostado!";       
+        TextInput.text = "Esperamos que tenhas gostado!";       
         
         Invoke("ExitGame", 150 * Time.deltaTime);
 

@@ -93,23 +93,21 @@ public class ThreeSquareScript : MonoBehaviour {
 
         if (RandomOperator == 0)
         {
-            PlusMinusText.GetComponent<Text>().text = "-";
+            PlusMinusText.text = "-";
         }
         else
         {
-            PlusMinusText.GetComponent<Text>().text = "+";
+            PlusMinusText.text = "+";
         }
 
-        num1Text.GetComponent<Text>().text = Random1 + "";
-        num2Text.GetComponent<Text>().text = NumInc + "";
+        num1Text.text = Random1 + "";
+        num2Text.text = NumInc + "";
 
-        ScoreTextFill.GetComponentInChildren<Text>().text = "0";
+        ScoreTextFill.text = "0";
 
         Button1Text.GetComponentInChildren<Text>().text = (Random1 - 1) + "";//-1
         Button2Text.GetComponentInChildren<Text>().text = Random1 + "";//=
         Button3Text.GetComponentInChildren<Text>().text = (Random1 + 1) + "";//+1
-
-        Character.GetComponent<Image>();
     }
 	
 	// Update is called once per frame
@@ -237,7 +235,7 @@ public class ThreeSquareScript : MonoBehaviour {
 
         rightSel++;
 
-        ScoreTextFill.GetComponentInChildren<Text>().text = rightSel + "";
+        ScoreTextFill.text = rightSel + "";
 
         InteractableOn();
 
@@ -268,15 +266,15 @@ public class ThreeSquareScript : MonoBehaviour {
 
         if (RandomOperator == 0)
         {
-            PlusMinusText.GetComponent<Text>().text = "-";
+            PlusMinusText.text = "-";
         }
         else
         {
-            PlusMinusText.GetComponent<Text>().text = "+";
+            PlusMinusText.text = "+";
         }
 
-        num1Text.GetComponent<Text>().text = Random1 + "";
-        num2Text.GetComponent<Text>().text = NumInc + "";
+        num1Text.text = Random1 + "";
+        num2Text.text = NumInc + "";
 
         Button1Text.GetComponentInChildren<Text>().text = (Random1 - NumInc) + "";//-1
         Button2Text.GetComponentInChildren<Text>().text = Random1 + "";//=

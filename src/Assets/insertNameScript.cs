@@ -88,31 +88,31 @@ public class insertNameScript : MonoBehaviour
     //Right or Wrong
     public void ButtonT()
     {
-        T.GetComponentInChildren<Text>().text = "T";
+        T.text = "T";
         SelT.interactable = false;
         RightAnswer();
     }
     public void ButtonI()
     {
-        I.GetComponentInChildren<Text>().text = "I";
+        I.text = "I";
         SelI.interactable = false;
         RightAnswer();
     }
     public void ButtonA()
     {
-        A.GetComponentInChildren<Text>().text = "A";
+        A.text = "A";
         SelA.interactable = false;
         RightAnswer();
     }
     public void ButtonG()
     {
-        G.GetComponentInChildren<Text>().text = "G";
+        G.text = "G";
         SelG.interactable = false;
         RightAnswer();
     }
     public void ButtonO()
     {
-        O.GetComponentInChildren<Text>().text = "O";
+        O.text = "O";
         SelO.interactable = false;
         RightAnswer();
     }
