@@ -2,6 +2,7 @@
 // script's public fields, turns the player's lines into clicks and typing, and prints the screen as text.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -95,7 +96,7 @@ public static class Game
             Engine.Frame();
             return "";
         }
-        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds))
+        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {
             Engine.Run(seconds);
             return "";
